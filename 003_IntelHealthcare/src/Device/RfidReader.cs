@@ -709,7 +709,7 @@ namespace Intel.Healthcare.Device
 			return sb.ToString();
 		}
 
-		private byte[] GetTagData(IntPtr tagHandle)
+		internal byte[] GetTagData(IntPtr tagHandle)
 		{
 			HCStatus tmpHCStatus;
 			uint size = 0;
