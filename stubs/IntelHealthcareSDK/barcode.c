@@ -54,34 +54,12 @@ int BC_StartScan(intptr_t handle)
     if (!d)
         return HC_InvalidParameter;
     hc_load(d, "HC_BARCODES", 1, symbologies, NSYMBOLOGIES);
-    d->scanning = 1;
     return HC_Success;
 }
 
 int BC_StopScan(intptr_t handle)
 {
-    device *d = scanner(handle);
-    if (!d)
-        return HC_InvalidParameter;
-    d->scanning = 0;
-    return HC_Success;
-}
-
-/* The barcodes read: those of the last scan of a scan type whose length is within the range. */
-static int next_barcode(device *d, intptr_t after, intptr_t *handle)
-{
-    intptr_t i;
-    int length;
-    if (!handle)
-        return HC_InvalidParameter;
-    for (i = after; i < d->nitems; i++) {
-        length = (int)strlen(d->items[i].data);
-        if (hc_type_wanted(d, d->items[i].type) && length >= d->min_length && (!d->max_length || length <= d->max_length)) {
-            *handle = i + 1;
-            return HC_Success;
-        }
-    }
-    return hc_fail(d, HC_NoMoreItems, "no more barcodes");
+    return scanner(handle) ? HC_Success : HC_InvalidParameter;
 }
 
 int BC_WaitForBarcode(intptr_t handle, int timeoutMS)
@@ -90,13 +68,13 @@ int BC_WaitForBarcode(intptr_t handle, int timeoutMS)
     intptr_t first;
     if (!d)
         return HC_InvalidParameter;
-    return hc_wait(d, next_barcode(d, 0, &first) == HC_Success, timeoutMS, "barcode");
+    return hc_wait(d, hc_next(d, 0, &first, "barcode") == HC_Success, timeoutMS, "barcode");
 }
 
 int BC_FirstBarcode(intptr_t handle, intptr_t *barcodeHandle)
 {
     device *d = scanner(handle);
-    return d ? next_barcode(d, 0, barcodeHandle) : HC_InvalidParameter;
+    return d ? hc_next(d, 0, barcodeHandle, "barcode") : HC_InvalidParameter;
 }
 
 int BC_NextBarcode(intptr_t handle, intptr_t *barcodeHandle)
@@ -104,7 +82,7 @@ int BC_NextBarcode(intptr_t handle, intptr_t *barcodeHandle)
     device *d = scanner(handle);
     if (!d || !barcodeHandle)
         return HC_InvalidParameter;
-    return next_barcode(d, *barcodeHandle, barcodeHandle);
+    return hc_next(d, *barcodeHandle, barcodeHandle, "barcode");
 }
 
 int BC_GetBarcodeType(intptr_t handle, intptr_t barcodeHandle, int *type)

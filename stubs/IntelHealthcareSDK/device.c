@@ -201,3 +201,23 @@ item *hc_item(device *d, intptr_t handle)
 {
     return handle >= 1 && handle <= d->nitems ? &d->items[handle - 1] : NULL;
 }
+
+/*
+ * Walks what the last scan found: the items of a scan type whose text's length is within the
+ * length range (the barcode scanner's; a maximum of 0: no upper bound).
+ */
+int hc_next(device *d, intptr_t after, intptr_t *handle, const char *what)
+{
+    intptr_t i;
+    int length;
+    if (!handle)
+        return HC_InvalidParameter;
+    for (i = after < 0 ? 0 : after; i < d->nitems; i++) {
+        length = (int)strlen(d->items[i].data);
+        if (hc_type_wanted(d, d->items[i].type) && length >= d->min_length && (!d->max_length || length <= d->max_length)) {
+            *handle = i + 1;
+            return HC_Success;
+        }
+    }
+    return hc_fail(d, HC_NoMoreItems, "no more %ss", what);
+}

@@ -36,7 +36,6 @@ typedef struct {
 typedef struct {
     int kind;                   /* 0: the slot is free */
     char error[256];
-    int scanning;
     int types[MAX_ITEMS];       /* scan protocols or symbologies; none: all */
     unsigned ntypes;
     item items[MAX_ITEMS];      /* what the last scan read from the data file */
@@ -66,6 +65,7 @@ int hc_type_wanted(device *d, int type);
 int hc_get_types(device *d, int ntypes, int *list, uint32_t *count);
 int hc_set_types(device *d, int ntypes, const int *list, uint32_t count);
 item *hc_item(device *d, intptr_t handle);
+int hc_next(device *d, intptr_t after, intptr_t *handle, const char *what);
 int hc_wait(device *d, int found, int timeoutMS, const char *what);
 
 /* What a button press does on a newly reserved device. */

@@ -75,32 +75,12 @@ int RF_StartScan(intptr_t handle)
     if (!d)
         return HC_InvalidParameter;
     hc_load(d, "HC_RFID_TAGS", 2, protocols, NPROTOCOLS);
-    d->scanning = 1;
     return HC_Success;
 }
 
 int RF_StopScan(intptr_t handle)
 {
-    device *d = reader(handle);
-    if (!d)
-        return HC_InvalidParameter;
-    d->scanning = 0;
-    return HC_Success;
-}
-
-/* The tags found: those of the last scan whose protocol is among the scan protocols. */
-static int next_tag(device *d, intptr_t after, intptr_t *handle)
-{
-    intptr_t i;
-    if (!handle)
-        return HC_InvalidParameter;
-    for (i = after; i < d->nitems; i++) {
-        if (hc_type_wanted(d, d->items[i].type)) {
-            *handle = i + 1;
-            return HC_Success;
-        }
-    }
-    return hc_fail(d, HC_NoMoreItems, "no more tags");
+    return reader(handle) ? HC_Success : HC_InvalidParameter;
 }
 
 int RF_WaitForTag(intptr_t handle, int timeoutMS)
@@ -109,13 +89,13 @@ int RF_WaitForTag(intptr_t handle, int timeoutMS)
     intptr_t first;
     if (!d)
         return HC_InvalidParameter;
-    return hc_wait(d, next_tag(d, 0, &first) == HC_Success, timeoutMS, "tag");
+    return hc_wait(d, hc_next(d, 0, &first, "tag") == HC_Success, timeoutMS, "tag");
 }
 
 int RF_FirstTag(intptr_t handle, intptr_t *tagHandle)
 {
     device *d = reader(handle);
-    return d ? next_tag(d, 0, tagHandle) : HC_InvalidParameter;
+    return d ? hc_next(d, 0, tagHandle, "tag") : HC_InvalidParameter;
 }
 
 int RF_NextTag(intptr_t handle, intptr_t *tagHandle)
@@ -123,7 +103,7 @@ int RF_NextTag(intptr_t handle, intptr_t *tagHandle)
     device *d = reader(handle);
     if (!d || !tagHandle)
         return HC_InvalidParameter;
-    return next_tag(d, *tagHandle, tagHandle);
+    return hc_next(d, *tagHandle, tagHandle, "tag");
 }
 
 int RF_GetTagId(intptr_t handle, intptr_t tagHandle, uint16_t *tagID, uint32_t *size)
