@@ -165,9 +165,11 @@ int CA_FirstFrame(intptr_t handle, intptr_t *imageHandle)
 int CA_NextFrame(intptr_t handle, intptr_t *imageHandle)
 {
     device *d = camera(handle);
+    int i;
     if (!d || !imageHandle)
         return HC_InvalidParameter;
-    return frame_at(d, find(d, *imageHandle) < 0 ? -1 : find(d, *imageHandle) + 1, imageHandle);
+    i = find(d, *imageHandle);
+    return frame_at(d, i < 0 ? -1 : i + 1, imageHandle);
 }
 
 int CA_GetFrameInfo(intptr_t handle, intptr_t imageHandle, int *width, int *height, int *pixelDepth)
