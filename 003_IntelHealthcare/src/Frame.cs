@@ -63,7 +63,7 @@ namespace Intel.Healthcare
         {
             // Only the image handle feeds the hash; Equals also requires equal handles, so equal
             // frames hash alike.
-            return (int)mImgHandle;
+            return mImgHandle.GetHashCode();
         }
 
         /// <summary>

@@ -30,6 +30,7 @@ namespace Intel.Healthcare.Tests
             RfidTag[] tags = Scan(reader);
             Assert.Equal(new[] { "E004A1", "E004B2" }, tags.Select(t => t.Id));
             Assert.Equal(new[] { "Patient 1042", "Medication 77" }, tags.Select(t => Text(t.Data)));
+            Assert.Equal(Encoding.ASCII.GetBytes("Patient 1042"), tags[0].Data);
 
             reader.WriteTagData(tags[1], Encoding.ASCII.GetBytes("Dose"));
             Assert.Equal("Dosecation 77", Text(tags[1].Data));

@@ -733,8 +733,8 @@ namespace Intel.Healthcare.Device
 					HandleReturnStatus(tmpHCStatus);
 				}
 
-				// The whole buffer is returned: its length is 256, or the reported size plus one,
-				// not the byte count written back.
+				// Only the byte count written back is returned, not the whole buffer.
+				Array.Resize(ref tagData, (int)size);
 				return tagData;
 			}
 
