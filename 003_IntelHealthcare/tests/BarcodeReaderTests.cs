@@ -69,6 +69,21 @@ namespace Intel.Healthcare.Tests
         }
 
         [Fact]
+        public void ButtonPressesAndClosingTheFormReleaseTheReader()
+        {
+            // Closed before it has used a reader.
+            new BarcodeReaderLab.BarcodeReaderForm().Dispose();
+
+            int free = TestData.FreeDevices();
+            BarcodeReaderLab.BarcodeReaderForm form = new BarcodeReaderLab.BarcodeReaderForm();
+            TestData.Handle(form, "BarcodeClicked");
+            TestData.Handle(form, "BarcodeClicked");
+            Assert.Equal(free - 1, TestData.FreeDevices());
+            form.Dispose();
+            Assert.Equal(free, TestData.FreeDevices());
+        }
+
+        [Fact]
         public void AScanWithNoMatchingBarcodeTimesOut()
         {
             BarcodeReader reader = new BarcodeReader();

@@ -51,6 +51,7 @@ namespace BarcodeReaderLab
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.lvBarcodeTypes = new System.Windows.Forms.ListView();
             this.typesListCheckBox = new System.Windows.Forms.CheckedListBox();
             this.btnPopulate = new System.Windows.Forms.Button();

@@ -73,11 +73,14 @@ namespace BarcodeReaderLab
                 }
                 //Release the Device
                 bcReader.ReleaseDevice();
+                bcReader.Dispose();
 
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "BarcodeDemo Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                bcReader.ReleaseDevice();
+                bcReader.Dispose();
             }
         }//End Section
 
@@ -192,12 +195,6 @@ namespace BarcodeReaderLab
         /// </summary>
         private void typesListCheckBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The Scan button is enabled only while at least one type is checked.
-            if (typesListCheckBox.CheckedItems.Count > 0)
-                btnStartScan.Enabled = true;
-            else
-                btnStartScan.Enabled = false;
-
             try
             {
                 bcReader.ReleaseDevice();
@@ -211,6 +208,12 @@ namespace BarcodeReaderLab
             // Changing the selection ends any reserved session and returns the buttons to the
             // ready-to-scan state.
             EnableButtons(false);
+
+            // The Scan button is enabled only while at least one type is checked.
+            if (typesListCheckBox.CheckedItems.Count > 0)
+                btnStartScan.Enabled = true;
+            else
+                btnStartScan.Enabled = false;
 
         }//End Section
 
@@ -423,6 +426,9 @@ namespace BarcodeReaderLab
         {
             try
             {
+                // A reader reserved by an earlier press is released before it is replaced.
+                if (bcReader != null)
+                    bcReader.ReleaseDevice();
                 bcReader = new BarcodeReader();
 
                 bcReader.ReserveDevice();
@@ -500,6 +506,7 @@ namespace BarcodeReaderLab
                 catch (Exception exception)
                 {
                     MessageBox.Show(exception.Message);
+                    return;
                 }
             }
             else if (rdbCallbackNodata.Checked)
@@ -512,6 +519,7 @@ namespace BarcodeReaderLab
                 catch(Exception exception)
                 {
                     MessageBox.Show(exception.Message);
+                    return;
                 }
             }
             else if (rdbKeypress.Checked)
@@ -527,6 +535,7 @@ namespace BarcodeReaderLab
                 catch (Exception exception)
                 {
                     MessageBox.Show(exception.Message);
+                    return;
                 }
             }
 
@@ -638,7 +647,10 @@ namespace BarcodeReaderLab
                 // reserve it.
                 components.Dispose();
                 //Release the reader to allow other applications access it for scanning
-                bcReader.ReleaseDevice();
+                if (bcReader != null)
+                    bcReader.ReleaseDevice();
+                btn.BarcodesScanned -= mBarcodeScannedHand;
+                btn.BarcodeButtonClick -= bcHandler;
             }
             base.Dispose(disposing);
 
