@@ -46,6 +46,17 @@ namespace Intel.Healthcare.Tests
         }
 
         [Fact]
+        public void ClosingTheFormReleasesTheCamera()
+        {
+            int free = TestData.FreeDevices();
+            CameraLab.CameraForm form = new CameraLab.CameraForm();
+            TestData.Handle(form, "btnStartPreview_Click");
+            Assert.Equal(free - 1, TestData.FreeDevices());
+            form.Dispose();
+            Assert.Equal(free, TestData.FreeDevices());
+        }
+
+        [Fact]
         public void AValueOutOfRangeIsAnInvalidParameter()
         {
             using (Camera camera = new Camera("Camera"))

@@ -64,6 +64,8 @@ namespace CameraLab
             if (disposing && (components != null))
             {
                 oCam.ReleaseDevice();
+                btn.FramesCaptured -= mCameraScannedHand;
+                btn.CameraButtonClick -= caHandler;
                 components.Dispose();
             }
             base.Dispose(disposing);
@@ -73,6 +75,7 @@ namespace CameraLab
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.optionRange = new System.Windows.Forms.TrackBar();
             this.optbox = new System.Windows.Forms.ComboBox();
             this.picImage = new System.Windows.Forms.PictureBox();
@@ -646,6 +649,7 @@ namespace CameraLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
             else if (rdbCallbackNodata.Checked)
@@ -658,6 +662,7 @@ namespace CameraLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
             else if (rdbKeypress.Checked)
@@ -671,6 +676,7 @@ namespace CameraLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
             

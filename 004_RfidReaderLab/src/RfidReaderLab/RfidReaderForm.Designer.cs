@@ -15,6 +15,7 @@ namespace RfidReaderLab
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.btnStopScan = new System.Windows.Forms.Button();
             this.btnStartScan = new System.Windows.Forms.Button();
             this.RfidTagList = new System.Windows.Forms.ComboBox();

@@ -22,9 +22,10 @@ namespace RfidReaderLab
             if (disposing && (components != null))
             {
                 components.Dispose();
-                // The reader is released only when components is non-null; otherwise this release
-                // is skipped.
+                // The reader is released and the button handlers removed as the form is disposed.
                 objReader.ReleaseDevice();                
+                btn.RfidTagsScanned -= (mRfidScannedHand);
+                btn.RfidButtonClick -= (rfidHandler);
             }
             base.Dispose(disposing);
            
@@ -235,6 +236,7 @@ namespace RfidReaderLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
             else if (rdbCallbackNodata.Checked == true)
@@ -247,6 +249,7 @@ namespace RfidReaderLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
             else if (rdbKeypress.Checked == true)
@@ -261,9 +264,10 @@ namespace RfidReaderLab
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    return;
                 }
             }
-            // This block runs even if registration threw or no option was checked, so Unregister
+            // This block runs when registration succeeded or no option was checked, so Unregister
             // still becomes available to restore the controls.
             rdbCallback.Enabled = false;
             rdbCallbackNodata.Enabled = false;
