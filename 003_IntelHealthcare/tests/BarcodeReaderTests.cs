@@ -79,6 +79,9 @@ namespace Intel.Healthcare.Tests
             TestData.Handle(form, "BarcodeClicked");
             TestData.Handle(form, "BarcodeClicked");
             Assert.Equal(free - 1, TestData.FreeDevices());
+            TestData.Handle(form, "btnPopulate_Click");
+            Assert.Equal(free, TestData.FreeDevices());
+            TestData.Handle(form, "BarcodeClicked");
             form.Dispose();
             Assert.Equal(free, TestData.FreeDevices());
         }

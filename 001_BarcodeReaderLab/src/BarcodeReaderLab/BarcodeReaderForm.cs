@@ -57,7 +57,9 @@ namespace BarcodeReaderLab
             typesListCheckBox.Items.Clear();
             try
             {
-                //Create a BarcodeReader object
+                //Create a BarcodeReader object, releasing one that a button press reserved
+                if (bcReader != null)
+                    bcReader.ReleaseDevice();
                 bcReader = new BarcodeReader();
 
                 //Iterate and populate the supported types
@@ -385,7 +387,9 @@ namespace BarcodeReaderLab
             try
             {
                 // The using block disposes the reader when the scan returns, even if
-                // ScanForBarcode throws.
+                // ScanForBarcode throws. A reader that a button press reserved is released first.
+                if (bcReader != null)
+                    bcReader.ReleaseDevice();
                 using (bcReader = new BarcodeReader())
                 {
                     ScanForBarcode();
