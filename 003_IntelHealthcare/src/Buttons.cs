@@ -1,5 +1,4 @@
 using System;
-using Ed = Intel.Healthcare.Properties;
 using System.Runtime.InteropServices;
 using Intel.Healthcare.Device;
 using Intel.Healthcare.Exception;
@@ -64,7 +63,7 @@ namespace Intel.Healthcare
                 ButtonCallback callback = delegate(IntPtr deviceHandle) { Pressed(button, withData, deviceHandle); };
                 if (NativeMethods.BT_RegisterCallback(button, withData, callback) != HCStatus.HC_Success)
                 {
-                    throw new HealthcareException(Ed.Resources.unableRegBtnCallback);
+                    throw new HealthcareException(Properties.Resources.unableRegBtnCallback);
                 }
                 mCallbacks[(int)button, withData ? 1 : 0] = callback;
             }
@@ -77,7 +76,7 @@ namespace Intel.Healthcare
             {
                 if (NativeMethods.BT_UnregisterCallback(button, withData) != HCStatus.HC_Success)
                 {
-                    throw new HealthcareException(Ed.Resources.unableUnRegBtnCallback);
+                    throw new HealthcareException(Properties.Resources.unableUnRegBtnCallback);
                 }
                 mCallbacks[(int)button, withData ? 1 : 0] = null;
             }
@@ -177,7 +176,7 @@ namespace Intel.Healthcare
         {
             if (NativeMethods.BT_RegisterKeyPressAction(mWindowHandle, button, text) != HCStatus.HC_Success)
             {
-                throw new HealthcareException(Ed.Resources.unableRegKeyPress);
+                throw new HealthcareException(Properties.Resources.unableRegKeyPress);
             }
         }
 
@@ -189,7 +188,7 @@ namespace Intel.Healthcare
         {
             if (NativeMethods.BT_UnregisterKeyPressAction(button) != HCStatus.HC_Success)
             {
-                throw new HealthcareException(Ed.Resources.unableUnRegBtnCallback);
+                throw new HealthcareException(Properties.Resources.unableUnRegBtnCallback);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Ed = Intel.Healthcare.Properties;
 using System.Runtime.InteropServices;
 
 namespace Intel.Healthcare.Device
@@ -138,7 +137,7 @@ namespace Intel.Healthcare.Device
             {
                 if (value == null)
                 {
-                    throw new ArgumentException(Ed.Resources.cannotBeNull, "value");
+                    throw new ArgumentException(Properties.Resources.cannotBeNull, "value");
                 }
 
                 BarcodeType[] typeList = new BarcodeType[value.Count];
@@ -163,7 +162,7 @@ namespace Intel.Healthcare.Device
             {
                 if (value < 0)
                 {
-                    throw new ArgumentException(Ed.Resources.mustBePostivie, "value");
+                    throw new ArgumentException(Properties.Resources.mustBePostivie, "value");
                 }
 
                 mMinimumLength = value;
@@ -180,7 +179,7 @@ namespace Intel.Healthcare.Device
             {
                 if (value < 0)
                 {
-                    throw new ArgumentException(Ed.Resources.mustBePostivie, "value");
+                    throw new ArgumentException(Properties.Resources.mustBePostivie, "value");
                 }
 
                 mMaximumLength = value;
@@ -204,7 +203,7 @@ namespace Intel.Healthcare.Device
         {
             if (acquisitionTimeoutMS < 0)
             {
-                throw new ArgumentException(Ed.Resources.mustBePostivie, "acquisitionTimeoutMS");
+                throw new ArgumentException(Properties.Resources.mustBePostivie, "acquisitionTimeoutMS");
             }
 
             //only reserve if not already reserved
@@ -266,7 +265,7 @@ namespace Intel.Healthcare.Device
         {
             if (timeoutMS < 0)
             {
-                throw new ArgumentException(Ed.Resources.mustBePostivie, "timeoutMS");
+                throw new ArgumentException(Properties.Resources.mustBePostivie, "timeoutMS");
             }
 
             ReserveDevice();

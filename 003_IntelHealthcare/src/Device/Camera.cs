@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Drawing;
-using Ed = Intel.Healthcare.Properties;
 using System.Runtime.InteropServices;
 
 namespace Intel.Healthcare.Device
@@ -181,7 +180,7 @@ namespace Intel.Healthcare.Device
         {
             if (acquisitionTimeoutMS < 0)
             {
-                throw new ArgumentException(Ed.Resources.mustBePostivie, "acquisitionTimeoutMS");
+                throw new ArgumentException(Properties.Resources.mustBePostivie, "acquisitionTimeoutMS");
             }
 
             //only reserve if not already reserved

@@ -1,5 +1,4 @@
 using System;
-using Ed = Intel.Healthcare.Properties;
 using Intel.Healthcare.Exception;
 
 namespace Intel.Healthcare.Device
@@ -52,20 +51,20 @@ namespace Intel.Healthcare.Device
             String message;
             switch (status)
             {
-                case HCStatus.HC_DeviceNotFound: message = Ed.Resources.deviceNotFoundExceptionMessage; break;
-                case HCStatus.HC_DeviceUnresponsive: message = Ed.Resources.deviceUnresponsiveExceptionMessage; break;
-                case HCStatus.HC_InterprocessCommunicationFailed: message = Ed.Resources.interprocessCommunicationFailedMessage; break;
-                case HCStatus.HC_InvalidDeviceState: message = Ed.Resources.invalidDeviceStateExceptionMessage; break;
-                case HCStatus.HC_InvalidParameter: message = Ed.Resources.invalidParameterExceptionMessage; break;
-                case HCStatus.HC_OperationInterrupted: message = Ed.Resources.operationInterruptedExceptionMessage; break;
-                case HCStatus.HC_OperationTimedOut: message = Ed.Resources.operationTimedOutExceptionMessage; break;
-                case HCStatus.HC_OperationUnsupported: message = Ed.Resources.operationUnsupportedExceptionMessage; break;
-                case HCStatus.HC_RemoteCommunication: message = Ed.Resources.remoteCommunicationExceptionMessage; break;
-                case HCStatus.HC_ReservationTimedOut: message = Ed.Resources.reservationTimedOutExceptionMessage; break;
-                case HCStatus.HC_TargetTooSmall: message = Ed.Resources.targetTooSmallExceptionMessage; break;
-                case HCStatus.HC_VersionIncompatibility: message = Ed.Resources.versionIncompatiblityExceptionMessage; break;
-                case HCStatus.HC_NoMoreItems: message = Ed.Resources.noMoreItemsOnWriteTag; break;
-                default: message = Ed.Resources.healthcareExceptionMessage; break;
+                case HCStatus.HC_DeviceNotFound: message = Properties.Resources.deviceNotFoundExceptionMessage; break;
+                case HCStatus.HC_DeviceUnresponsive: message = Properties.Resources.deviceUnresponsiveExceptionMessage; break;
+                case HCStatus.HC_InterprocessCommunicationFailed: message = Properties.Resources.interprocessCommunicationFailedMessage; break;
+                case HCStatus.HC_InvalidDeviceState: message = Properties.Resources.invalidDeviceStateExceptionMessage; break;
+                case HCStatus.HC_InvalidParameter: message = Properties.Resources.invalidParameterExceptionMessage; break;
+                case HCStatus.HC_OperationInterrupted: message = Properties.Resources.operationInterruptedExceptionMessage; break;
+                case HCStatus.HC_OperationTimedOut: message = Properties.Resources.operationTimedOutExceptionMessage; break;
+                case HCStatus.HC_OperationUnsupported: message = Properties.Resources.operationUnsupportedExceptionMessage; break;
+                case HCStatus.HC_RemoteCommunication: message = Properties.Resources.remoteCommunicationExceptionMessage; break;
+                case HCStatus.HC_ReservationTimedOut: message = Properties.Resources.reservationTimedOutExceptionMessage; break;
+                case HCStatus.HC_TargetTooSmall: message = Properties.Resources.targetTooSmallExceptionMessage; break;
+                case HCStatus.HC_VersionIncompatibility: message = Properties.Resources.versionIncompatiblityExceptionMessage; break;
+                case HCStatus.HC_NoMoreItems: message = Properties.Resources.noMoreItemsOnWriteTag; break;
+                default: message = Properties.Resources.healthcareExceptionMessage; break;
             }
             message = String.Format("{0} ({1}: {2})", message, mDeviceType, LastError);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Ed = Intel.Healthcare.Properties;
 using System.Runtime.InteropServices;
 
 namespace Intel.Healthcare.Device
@@ -192,7 +191,7 @@ namespace Intel.Healthcare.Device
                 // a count of 0.
                 if (value == null)
                 {
-					throw new ArgumentException(Ed.Resources.cannotBeNull, "value");
+					throw new ArgumentException(Properties.Resources.cannotBeNull, "value");
                 }
 
                 HCStatus tmpHCStatus;
@@ -302,7 +301,7 @@ namespace Intel.Healthcare.Device
 
                 if (value < 0)
                 {
-					throw new ArgumentException(Ed.Resources.mustBePostivie, "value");
+					throw new ArgumentException(Properties.Resources.mustBePostivie, "value");
 				}
 
                 mReadRangeStart = value;                  // Move the start while keeping the read-length
@@ -343,7 +342,7 @@ namespace Intel.Healthcare.Device
 
                 if (value < 0)
 				{
-					throw new ArgumentException(Ed.Resources.mustBePostivie, "value");
+					throw new ArgumentException(Properties.Resources.mustBePostivie, "value");
 				}
 
                 mReadRangeLength = value;
@@ -387,7 +386,7 @@ namespace Intel.Healthcare.Device
 			// Zero is accepted; only negative timeouts are rejected.
 			if (acquisitionTimeoutMS < 0)
 			{
-				throw new ArgumentException(Ed.Resources.mustBePostivie, "acquisitionTimeoutMS");
+				throw new ArgumentException(Properties.Resources.mustBePostivie, "acquisitionTimeoutMS");
 			}
 
 			//only reserve if not already reserved
@@ -494,7 +493,7 @@ namespace Intel.Healthcare.Device
 		{
 			if (timeoutMS < 0)
 			{
-				throw new ArgumentException(Ed.Resources.mustBePostivie, "timeoutMS");
+				throw new ArgumentException(Properties.Resources.mustBePostivie, "timeoutMS");
 			}
 
             ReserveDevice();			
@@ -610,12 +609,12 @@ namespace Intel.Healthcare.Device
 		{
 			if (startPosition < 0)
 			{
-				throw new ArgumentException(Ed.Resources.mustBePostivie, "startPosition");
+				throw new ArgumentException(Properties.Resources.mustBePostivie, "startPosition");
 			}
 
 			if (data == null)
 			{
-				throw new ArgumentException(Ed.Resources.cannotBeNull, "data");
+				throw new ArgumentException(Properties.Resources.cannotBeNull, "data");
 			}
 
 			ReserveDevice();
