@@ -590,9 +590,7 @@ namespace CameraLab
         /// </summary>       
         void btn_CaClick(object sender, EventArgs args)
         {            
-            EventHandler<EventArgs> eh;
-            eh = this.CameraClicked;
-            this.Invoke(eh, new object[2] { sender, args });
+            this.Invoke(new EventHandler<EventArgs>(CameraClicked), new object[] { sender, args });
         }
 
         private void CameraClicked(object sender, EventArgs args)
@@ -617,9 +615,7 @@ namespace CameraLab
         {
             try
             {
-                EventHandler<CameraEventArgs> eh;
-                eh = this.FrameScanned;
-                this.Invoke(eh, new object[2] { sender, args });
+                this.Invoke(new EventHandler<CameraEventArgs>(FrameScanned), new object[] { sender, args });
             }
             catch (Exception ex)
             {

@@ -24,8 +24,8 @@ namespace RfidReaderLab
                 components.Dispose();
                 // The reader is released and the button handlers removed as the form is disposed.
                 objReader.ReleaseDevice();                
-                btn.RfidTagsScanned -= (mRfidScannedHand);
-                btn.RfidButtonClick -= (rfidHandler);
+                btn.RfidTagsScanned -= mRfidScannedHand;
+                btn.RfidButtonClick -= rfidHandler;
             }
             base.Dispose(disposing);
            
@@ -106,10 +106,7 @@ namespace RfidReaderLab
                             // ASCII decoding of the tag's stored bytes; the buffer is padded with
                             // NUL characters, so they are trimmed before display. For example,
                             // bytes "AB" followed by two zero bytes display as "AB".
-                            string s = encode.GetString(tag.Data).ToString();
-                            char[] trimchar = {'\0'};
-                            string str = s.Trim(trimchar);
-                            txtTag.Text = str;
+                            txtTag.Text = encode.GetString(tag.Data).Trim('\0');
                            
                         }
                     }
@@ -140,10 +137,7 @@ namespace RfidReaderLab
 
                 // Re-reads selectedTag.Data after the write, so the display reflects whatever the
                 // reader object holds for that tag.
-                string s = encode.GetString(selectedTag.Data).ToString();
-                char[] trimchar = { '\0' };
-                string st = s.Trim(trimchar);
-                txtTag.Text = st;                
+                txtTag.Text = encode.GetString(selectedTag.Data).Trim('\0');
                                
             }
             catch (Exception ex)
@@ -157,11 +151,9 @@ namespace RfidReaderLab
 
         private void btn_RfidClick(Object sender, System.EventArgs args)
         {            
-            System.EventHandler<EventArgs> mybtn = new EventHandler<EventArgs>(RfidClicked);
             // Hardware button events can arrive off the UI thread; Invoke marshals onto the form's
             // thread so RfidClicked may touch txtTag, and blocks until it returns.
-            Object[] invokeargs = { sender, args };
-            this.Invoke(mybtn, invokeargs);
+            this.Invoke(new EventHandler<EventArgs>(RfidClicked), new object[] { sender, args });
         }
 
         private void RfidClicked(Object sender, EventArgs args)
@@ -173,10 +165,7 @@ namespace RfidReaderLab
                 // Only the first tag found within the 5000 ms wait is read. If none was found,
                 // indexing throws and the catch below still releases the device.
                 RfidTag tag = objReader.RfidTags[0];
-                string s = encode.GetString(tag.Data).ToString();
-                char[] trimchar = { '\0' };
-                string str = s.Trim(trimchar);
-                txtTag.Text = str;
+                txtTag.Text = encode.GetString(tag.Data).Trim('\0');
                 objReader.ReleaseDevice();              
 
             }
@@ -195,9 +184,7 @@ namespace RfidReaderLab
                 // Same marshalling as btn_RfidClick. An exception thrown inside RfidScanned
                 // propagates back through Invoke and is caught here, which then releases the
                 // reader carried in the event args.
-                System.EventHandler<RfidEventArgs> mybtn = new EventHandler<RfidEventArgs>(RfidScanned);
-                Object[] invokeargs = { sender, args };
-                this.Invoke(mybtn, invokeargs);                
+                this.Invoke(new EventHandler<RfidEventArgs>(RfidScanned), new object[] { sender, args });
 
             }
             catch (Exception ex)
@@ -212,10 +199,7 @@ namespace RfidReaderLab
             // Only the first tag in the scanned list is shown. If the list is empty, indexing
             // throws and the catch in mBtn_RfidScanned handles it.
             RfidTag tag = args.RfidReader.RfidTags[0];
-            string s = encode.GetString(tag.Data).ToString();
-            char[] trimchar = { '\0' };
-            string str = s.Trim(trimchar);
-            txtTag.Text = str;            
+            txtTag.Text = encode.GetString(tag.Data).Trim('\0');
             args.RfidReader.ReleaseDevice();
         }
 
@@ -230,7 +214,7 @@ namespace RfidReaderLab
                     // Register are disabled below until Unregister is clicked. The fields hold the
                     // same delegate instances so that -= in btnUnregister_Click removes exactly
                     // these handlers.
-                    btn.RfidTagsScanned += (mRfidScannedHand);
+                    btn.RfidTagsScanned += mRfidScannedHand;
                     MessageBox.Show("Callback was registered");                                        
                 }
                 catch (Exception ex)
@@ -243,7 +227,7 @@ namespace RfidReaderLab
             {
                 try
                 {                                        
-                    btn.RfidButtonClick += (rfidHandler);
+                    btn.RfidButtonClick += rfidHandler;
                     MessageBox.Show("Callback no data was registered");
                 }
                 catch (Exception ex)
@@ -256,7 +240,7 @@ namespace RfidReaderLab
             {
                 try
                 {                    
-                     btn.RegisterKeyPressAction(Buttons.HCButtonType.Rfid, (txtKeypressInput.Text));
+                     btn.RegisterKeyPressAction(Buttons.HCButtonType.Rfid, txtKeypressInput.Text);
                      MessageBox.Show("Keypress action was registered");
                      ResetTxtInput();
               
@@ -286,7 +270,7 @@ namespace RfidReaderLab
             {
                 try
                 {                  
-                    btn.RfidTagsScanned -= (mRfidScannedHand);
+                    btn.RfidTagsScanned -= mRfidScannedHand;
                     MessageBox.Show("Callback was unregistered");
                     rdbCallback.Checked = false;
                     txtTag.Clear();
@@ -300,7 +284,7 @@ namespace RfidReaderLab
             {
                 try
                 {                    
-                    btn.RfidButtonClick -= (rfidHandler);
+                    btn.RfidButtonClick -= rfidHandler;
                     MessageBox.Show("Callback no data was unregistered.");
                     rdbCallbackNodata.Checked = false; 
                     txtTag.Clear();
